@@ -1,0 +1,3 @@
+[System.Serializable]
+public class Car1oppAIScript : Car1AIScript {
+}

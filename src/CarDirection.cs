@@ -1,0 +1,5 @@
+public enum CarDirection
+{
+	Left,
+	Right
+}

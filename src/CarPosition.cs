@@ -1,0 +1,6 @@
+public enum CarPosition
+{
+	Left,
+	Center,
+	Right
+}

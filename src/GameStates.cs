@@ -1,0 +1,7 @@
+public enum GameStates
+{
+	RUNNING,
+	PAUSED,
+	OVER,
+	LOADING
+}

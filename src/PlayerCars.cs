@@ -1,0 +1,7 @@
+public enum PlayerCars
+{
+	FERRARIENZO,
+	MURCILAGO,
+	ROADSTREAM,
+	ROADRUNNER
+}
