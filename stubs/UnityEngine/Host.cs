@@ -53,11 +53,14 @@ namespace UnityEngine
 			builders[level] = build;
 		}
 
-		/// <summary>Uses another PlayerPrefs file and seeds Random.</summary>
+		/// <summary>Uses another PlayerPrefs file, seeds Random and clears the input and the output.</summary>
 		public static void Reset(string prefsFile, int seed)
 		{
 			PlayerPrefs.Use(prefsFile);
 			Random.generator = new System.Random(seed);
+			Input.touch = null;
+			Tilt(0);
+			Axis(0);
 			Output.Clear();
 		}
 
