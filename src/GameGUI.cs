@@ -509,8 +509,7 @@ public virtual IEnumerator BikeCrashed()
 			else
 			{
 				Debug.Log(string.Empty + "Request Completed!: " + www.text);
-				// Saves the PlayerName field, not the PName argument that was actually registered.
-				PlayerPrefs.SetString(GameControl.PLAYER_NAME_KEY, PlayerName);
+				PlayerPrefs.SetString(GameControl.PLAYER_NAME_KEY, PName);
 				PlayerPrefs.SetInt(GameControl.PLAYER_EXISTS_KEY,1);
 				PlayerPrefs.Save();
 				MainDialog = true; 						
