@@ -191,6 +191,7 @@ namespace UnityEngine
 			Each("OnGUI");
 			if (Input.touch != null)
 				Input.touch = Input.touch.Value.phase == TouchPhase.Ended ? (Touch?)null : new Touch { position = Input.touch.Value.position, phase = TouchPhase.Stationary };
+			// While a coroutine waits on a web request, frames keep real time, so that N frames give it N/60 s.
 			if (routines.Any(r => r.Request != null && !r.Request.isDone))
 				Thread.Sleep((int)(FrameTime * 1000));
 			if (pendingLevel >= 0)
