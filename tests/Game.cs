@@ -15,6 +15,9 @@ static class Game
 		Levels.Register();
 	}
 
+	/// <summary>The PlayerPrefs file of the level that Begin started.</summary>
+	public static string PrefsFile { get; private set; }
+
 	public static void Begin(int level, string car = "FerrariEnzo", string raceType = "OneWay")
 	{
 		typeof(GameControl).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
@@ -26,7 +29,8 @@ static class Game
 		PlayerCar_Script.Guard = PlayerCar_Script.BrakeReverse = false;
 		Time.timeScale = 1;
 		AudioListener.pause = false;
-		Host.Reset(Path.GetTempFileName(), 1);
+		PrefsFile = Path.GetTempFileName();
+		Host.Reset(PrefsFile, 1);
 		Host.Load(level);
 	}
 

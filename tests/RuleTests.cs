@@ -32,14 +32,9 @@ public class RuleTests
 		Host.Load(1);
 		Game.Do("frames 1");
 		Assert.True(Game.Drawn("0"));
-		Host.Reset(PlayerPrefsFile(), 1);
+		Host.Reset(Game.PrefsFile, 1);
 		Assert.Equal(0, PlayerPrefs.GetInt(GameControl.COINS_KEY, -1));
 		Assert.Equal("false", PlayerPrefs.GetString(GameControl.FIRST_START_KEY));
-	}
-
-	static string PlayerPrefsFile()
-	{
-		return (string)typeof(PlayerPrefs).GetField("file", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
 	}
 
 	[Fact]
