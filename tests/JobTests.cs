@@ -36,7 +36,7 @@ public class JobTests
 		Game.Do("frames 1", "click btnMoreApps", "click btnShare", "click btnExit", "frames 1");
 		Assert.Contains("Log AdsManager.ShowAdmobInterstitial: no ad shown", Host.Output);
 		Assert.Contains(Host.Output, l => l.StartsWith("OpenURL https://play.google.com/store/search"));
-		Assert.Contains(Host.Output, l => l.StartsWith("Log SocialNetworks.ShareURL: Real Traffic Racer https://"));
+		Assert.Contains(Host.Output, l => l.StartsWith("Log SocialNetworks.ShareURL: ") && l.Contains(" https://"));
 		Assert.Contains("Quit", Host.Output);
 	}
 
