@@ -31,13 +31,13 @@ public class GameControl
 		public static float TruckPosCenter =-75 ;
 	    public static float TruckoppPosRight=-29 ;
 	    public static float TruckoppPosLeft=-37 ;
-		public static float TruckoppPosCenter=-47 ;
+		public static float TruckoppPosCenter=-33 ;
 	    public static float CarPosRight=-67;
 	    public static float CarPosLeft=-83;
 		public static float CarPosCenter=-75;
 	    public static float CaroppPosRight=-29;
 	    public static float CaroppPosLeft=-37;
-		public static float CaroppPosCenter=-47;
+		public static float CaroppPosCenter=-33;
 	    public static float TruckPosY;
 		public static float CarPosY;
 		public static string RaceType="OneWay" ;

@@ -162,14 +162,14 @@ public class GameGUI : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		// While the shield is up, the bar shrinks by 100 units a second from BarLife. For example,
-		// 2 s in gives 500 - 200 = 300 px. It is not clamped, so it goes negative once the shield
-		// lasts longer than BarLife / 100 seconds.
+		// While the shield is up, the bar shrinks by 100 units a second from BarLife, and each unit
+		// is UnitSize px. For example, 2 s in gives (500 - 200) units, 3/5 of the full width. It is
+		// not clamped, so it goes negative once the shield lasts longer than BarLife / 100 seconds.
 		if (PlayerCar_Script.Guard)
 		{
 			ProgressDeltaTime += Time.deltaTime;
 
-			size.x = BarLife - (ProgressDeltaTime * 100);
+			size.x = (BarLife - (ProgressDeltaTime * 100)) * UnitSize;
 		}
 		else
 		{

@@ -462,19 +462,19 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
             RndTrack=UnityEngine.Random.Range(1, 5);
             int lane = RndTrack;
             if (lane == 1) {
-                ((UnityEngine.Component)this.TruckInstances[this.truckCount]).transform.position=new UnityEngine.Vector3(((float)(this.TruckPosCenter)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                ((UnityEngine.Component)this.TruckInstances[this.truckCount]).transform.position=new UnityEngine.Vector3(((float)(this.TruckPosCenter)), ((float)(this.TruckPosY)), ((float)(TrafficVehiclePos)));
                 this.TruckInstanceScripts[this.truckCount].setPosition((CarDirection.Right), (CarPosition.Center));
             }
             else if (lane == 2) {
-                ((UnityEngine.Component)this.TruckInstances[this.truckCount]).transform.position=new UnityEngine.Vector3(((float)(this.TruckPosCenter)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                ((UnityEngine.Component)this.TruckInstances[this.truckCount]).transform.position=new UnityEngine.Vector3(((float)(this.TruckPosCenter)), ((float)(this.TruckPosY)), ((float)(TrafficVehiclePos)));
                 this.TruckInstanceScripts[this.truckCount].setPosition((CarDirection.Left), (CarPosition.Center));
             }
             else if (lane == 3) {
-                ((UnityEngine.Component)this.TruckInstances[this.truckCount]).transform.position=new UnityEngine.Vector3(((float)(this.TruckPosLeft)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                ((UnityEngine.Component)this.TruckInstances[this.truckCount]).transform.position=new UnityEngine.Vector3(((float)(this.TruckPosLeft)), ((float)(this.TruckPosY)), ((float)(TrafficVehiclePos)));
                 this.TruckInstanceScripts[this.truckCount].setPosition((CarDirection.Right), (CarPosition.Left));
             }
             else if (lane == 4) {
-                ((UnityEngine.Component)this.TruckInstances[this.truckCount]).transform.position=new UnityEngine.Vector3(((float)(this.TruckPosRight)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                ((UnityEngine.Component)this.TruckInstances[this.truckCount]).transform.position=new UnityEngine.Vector3(((float)(this.TruckPosRight)), ((float)(this.TruckPosY)), ((float)(TrafficVehiclePos)));
                 this.TruckInstanceScripts[this.truckCount].setPosition((CarDirection.Left), (CarPosition.Right));
             }
             this.truckCount=(this.truckCount + 1);
@@ -552,19 +552,19 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
             RndTrack=UnityEngine.Random.Range(1, 5);
             int lane = RndTrack;
             if (lane == 1) {
-                ((UnityEngine.Component)this.TruckoppInstances[this.truckCount]).transform.position=new UnityEngine.Vector3((PlayerCar_Script.TruckoppPosCenter), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                ((UnityEngine.Component)this.TruckoppInstances[this.truckCount]).transform.position=new UnityEngine.Vector3((PlayerCar_Script.TruckoppPosCenter), ((float)(this.TruckPosY)), ((float)(TrafficVehiclePos)));
                 this.TruckoppInstanceScripts[this.truckCount].setPosition((CarDirection.Right), (CarPosition.Center));
             }
             else if (lane == 2) {
-                ((UnityEngine.Component)this.TruckoppInstances[this.truckCount]).transform.position=new UnityEngine.Vector3((PlayerCar_Script.TruckoppPosCenter), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                ((UnityEngine.Component)this.TruckoppInstances[this.truckCount]).transform.position=new UnityEngine.Vector3((PlayerCar_Script.TruckoppPosCenter), ((float)(this.TruckPosY)), ((float)(TrafficVehiclePos)));
                 this.TruckoppInstanceScripts[this.truckCount].setPosition((CarDirection.Left), (CarPosition.Center));
             }
             else if (lane == 3) {
-                ((UnityEngine.Component)this.TruckoppInstances[this.truckCount]).transform.position=new UnityEngine.Vector3((PlayerCar_Script.TruckoppPosLeft), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                ((UnityEngine.Component)this.TruckoppInstances[this.truckCount]).transform.position=new UnityEngine.Vector3((PlayerCar_Script.TruckoppPosLeft), ((float)(this.TruckPosY)), ((float)(TrafficVehiclePos)));
                 this.TruckoppInstanceScripts[this.truckCount].setPosition((CarDirection.Right), (CarPosition.Left));
             }
             else if (lane == 4) {
-                ((UnityEngine.Component)this.TruckoppInstances[this.truckCount]).transform.position=new UnityEngine.Vector3((PlayerCar_Script.TruckoppPosRight), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                ((UnityEngine.Component)this.TruckoppInstances[this.truckCount]).transform.position=new UnityEngine.Vector3((PlayerCar_Script.TruckoppPosRight), ((float)(this.TruckPosY)), ((float)(TrafficVehiclePos)));
                 this.TruckoppInstanceScripts[this.truckCount].setPosition((CarDirection.Left), (CarPosition.Right));
             }
             this.truckCount=this.truckCount + 1;

@@ -133,11 +133,9 @@ public class SelectionMenuScript : MonoBehaviour
         StartBtnStyle.active.background = Resources.Load("PlayOn") as Texture2D;
 
         //----------------------------End new GFX design--------------------------
-        SelectedCar = GameObject.Find(GameControl.PlayerCar).transform;
-
-        // GameObject.Find returns only active objects, so the car named by PlayerCar must already
-        // be active in the scene when the lookup above runs. If PlayerCar matches none of these
-        // four names, every car keeps its scene state.
+        // GameObject.Find returns only active objects, so the car named by PlayerCar is activated
+        // before the lookup below runs. If PlayerCar matches none of these four names, every car
+        // keeps its scene state.
         if (GameControl.PlayerCar == "FerrariEnzo")
         {
             FerrariEnzo.SetActive(true);
@@ -166,6 +164,7 @@ public class SelectionMenuScript : MonoBehaviour
             RoadStream.SetActive(false);
             RoadRunner.SetActive(true);
         }
+        SelectedCar = GameObject.Find(GameControl.PlayerCar).transform;
         onewayButtonStyle.normal.background = Resources.Load("oneway") as Texture2D;
         onewayButtonStyle.hover.background = Resources.Load("onewayh") as Texture2D;
 

@@ -54,6 +54,11 @@ public class JobTests
 		Assert.True(Game.Drawn("FerrariEnzo") && Game.Drawn("PlayOff"));
 		Assert.False(GameObject.Find("RoadRunner") != null || Game.Drawn("Locked"));
 		Assert.NotEqual(Quaternion.identity, Game.Car.transform.rotation);
+		// A stored car that the scene holds inactive is shown and turns from the first frame.
+		Game.Begin(1, "RoadStream");
+		GameObject.Find("RoadStream").SetActive(false);
+		Game.Do("frames 2");
+		Assert.NotEqual(Quaternion.identity, Game.Car.transform.rotation);
 	}
 
 	[Fact]
@@ -116,10 +121,17 @@ public class JobTests
 	public void TrafficIsPlacedAheadAndTheTracksLeapfrog()
 	{
 		Game.Begin(2);
+		GameControl.TruckPosY = 2;
 		Game.Do("frames 400");
 		float carZ = Game.Car.transform.position.z;
 		Assert.Contains(Host.Objects(), o => o.name.EndsWith("(Clone)") && o.activeInHierarchy && o.transform.position.z > carZ);
 		Assert.Equal(2556, GameObject.Find("TrackGrass").transform.position.z);
+		// Trucks ride at the truck height, and the opposite centre lane lies between its left (-37) and right (-29).
+		Game.Do("frames 300");
+		GameObject[] placed = Host.Objects().Where(o => o.name.EndsWith("(Clone)") && o.activeInHierarchy).ToArray();
+		GameControl.TruckPosY = 0;
+		Assert.Contains(placed, o => o.name.StartsWith("Truck") && o.transform.position.y == 2);
+		Assert.Contains(placed, o => o.name.Contains("opp") && o.transform.position.x == -33);
 	}
 
 	[Fact]
@@ -142,7 +154,7 @@ public class JobTests
 		Assert.True(PlayerCar_Script.Guard && GameObject.Find("LifeGuard") != null && Game.Drawn("Health-bar"));
 		Game.Do("frames 60");
 		Assert.True(GameObject.Find("LifeGuard").GetComponent<Renderer>().material.GetFloat("_AllPower") < 0);
-		Assert.InRange(Host.Draws.First(d => d.Name == "Health-bar").Rect.width, 390, 400);
+		Assert.InRange(Host.Draws.First(d => d.Name == "Health-bar").Rect.width / (Screen.width * 0.4f), 0.78, 0.8);
 		Game.Do("frames 300");
 		Assert.False(PlayerCar_Script.Guard || GameObject.Find("LifeGuard") != null);
 	}
