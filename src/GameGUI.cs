@@ -499,12 +499,14 @@ public virtual IEnumerator BikeCrashed()
 			{
 				string Error = NodesLst[0].InnerText;
 				// Only the duplicate-username error reopens the name prompt; other error texts are
-				// ignored silently.
+				// logged.
 				if (Error.Equals(string.Empty + "A player with that username already exists"))
 				{
 					ShowDialog = true;
 					lblString = PName + " already exists enter another name."; 			
 				}
+				else
+					Debug.Log(string.Empty + "WWW Error: " + Error);
 			}
 			else
 			{

@@ -266,10 +266,11 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
         if(dest)
             destroytimer-=UnityEngine.Time.deltaTime;
         // Three seconds after a Collider2 hit the car's rotation is reset upright. destroytimer is
-        // not refilled here.
+        // refilled so the next hit waits three seconds too.
         if(destroytimer<=0 && dest) {
             ((UnityEngine.Component)(this)).transform.rotation=UnityEngine.Quaternion.identity;
             dest=false;
+            destroytimer=3.0F;
         }
         // RPM is the mean front wheel rpm times the current gear ratio. Gear selection must run
         // after this so it sees this frame's value.

@@ -45,7 +45,7 @@ public class SelectionMenuScript : MonoBehaviour
     private Texture ButtonsBarTex;
 
     /// <summary>
-    /// These two strings change only when Prev or Next is clicked.
+    /// These two strings are set in Start for the stored car and change when Prev or Next is clicked.
     /// </summary>
     private string CarName = "FerrariEnzo";
     private string CarStatus = "Top Speed 260 km/h";
@@ -149,6 +149,8 @@ public class SelectionMenuScript : MonoBehaviour
             Murcilago.SetActive(true);
             RoadStream.SetActive(false);
             RoadRunner.SetActive(false);
+            CarName = "Murcilago";
+            CarStatus = CoinsCollected >= MurcilagoCoins ? "Top Speed 280 km/h" : "Get " + MurcilagoCoins + " Coins to unlock this Car";
         }
         if (GameControl.PlayerCar == "RoadStream")
         {
@@ -156,6 +158,8 @@ public class SelectionMenuScript : MonoBehaviour
             Murcilago.SetActive(false);
             RoadStream.SetActive(true);
             RoadRunner.SetActive(false);
+            CarName = "Pagani Zonda";
+            CarStatus = CoinsCollected >= RoadStreamCoins ? "Top Speed 300 km/h" : "Get " + RoadStreamCoins + " Coins to unlock this Car";
         }
         if (GameControl.PlayerCar == "RoadRunner")
         {
@@ -163,6 +167,8 @@ public class SelectionMenuScript : MonoBehaviour
             Murcilago.SetActive(false);
             RoadStream.SetActive(false);
             RoadRunner.SetActive(true);
+            CarName = "Jaguar F-Type";
+            CarStatus = CoinsCollected >= RoadRunnerCoins ? "Top Speed 320 km/h" : "Get " + RoadRunnerCoins + " Coins to unlock this Car";
         }
         SelectedCar = GameObject.Find(GameControl.PlayerCar).transform;
         onewayButtonStyle.normal.background = Resources.Load("oneway") as Texture2D;
