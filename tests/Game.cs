@@ -26,6 +26,7 @@ static class Game
 		GameControl.life = 3;
 		GameControl.coins = 0;
 		GameControl.isBoosted = GameControl.NosCollected = false;
+		GameControl.TruckPosY = 0;
 		PlayerCar_Script.Guard = PlayerCar_Script.BrakeReverse = false;
 		Time.timeScale = 1;
 		AudioListener.pause = false;

@@ -129,7 +129,6 @@ public class JobTests
 		// Trucks ride at the truck height, and the opposite centre lane lies between its left (-37) and right (-29).
 		Game.Do("frames 300");
 		GameObject[] placed = Host.Objects().Where(o => o.name.EndsWith("(Clone)") && o.activeInHierarchy).ToArray();
-		GameControl.TruckPosY = 0;
 		Assert.Contains(placed, o => o.name.StartsWith("Truck") && o.transform.position.y == 2);
 		Assert.Contains(placed, o => o.name.Contains("opp") && o.transform.position.x == -33);
 	}
