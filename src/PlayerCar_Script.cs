@@ -110,9 +110,9 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
     public virtual void  Awake() {
         // Every car prefab carries this script; only the object whose name matches the selected
         // car stays active.
-        if(((UnityEngine.Object)(this.gameObject)).name != GameControl.PlayerCar)
+        if(this.gameObject.name != GameControl.PlayerCar)
         {
-          ((UnityEngine.Component)this).gameObject.SetActive(false);   
+          this.gameObject.SetActive(false);   
 
         }
        
@@ -132,7 +132,7 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
         // Assumes a child named "NosBoost" exists; Find returns null otherwise and the next line
         // would throw.
         NosBoostTm=this.transform.Find("NosBoost");
-        ((UnityEngine.Component)(NosBoostTm)).active=false;
+        NosBoostTm.active=false;
         // The car name picks speed limits and steering sensitivity. An unmatched name keeps the
         // field defaults, including steerSensitivity 3.
         if(GameControl.PlayerCar=="FerrariEnzo") {
@@ -159,7 +159,7 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
             CenterOfMassValue=0;
             steerSensitivity=1.5F;
         }
-        ((UnityEngine.Component)(this)).rigidbody.centerOfMass=new UnityEngine.Vector3(0.200F, CenterOfMassValue, (float)0);
+        this.rigidbody.centerOfMass=new UnityEngine.Vector3(0.200F, CenterOfMassValue, 0);
         HighwayTrack1=UnityEngine.GameObject.Find("TrackDesert");
         HighwayTrack2=UnityEngine.GameObject.Find("TrackSnow");
         HighwayTrack3=UnityEngine.GameObject.Find("TrackGrass");
@@ -169,7 +169,7 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
         startPosForCoins=((int)(this.transform.position.z));
         startPosForNOS=((int)(this.transform.position.z));
         UnityEngine.GameObject ResizePivot=UnityEngine.GameObject.Find("TrackDesert");
-        bridgePos=((UnityEngine.Component)(ResizePivot.transform.FindChild("Colliders/RoadCollider"))).transform.position.x;
+        bridgePos=ResizePivot.transform.FindChild("Colliders/RoadCollider").transform.position.x;
         GameControl.GetInstance().isCrashed=false;
         lowPassValue=UnityEngine.Input.acceleration;
         TruckPosRight=GameControl.TruckPosRight;
@@ -207,21 +207,21 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
             Car2oppInstances [i] = ((UnityEngine.Transform)(UnityEngine.Object.Instantiate(this.Car2oppModel, UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity)));
             // Trucks start at a lane x and cars at the origin, but all start inactive.
             // placeVehicles sets their real position.
-            TruckInstances [i] = ((UnityEngine.Transform)(UnityEngine.Object.Instantiate(this.TruckModel, new UnityEngine.Vector3(TruckPosRight, TruckPosY, (float)0), UnityEngine.Quaternion.identity)));
-            TruckoppInstances[i]=((UnityEngine.Transform)(UnityEngine.Object.Instantiate(this.TruckoppModel, new UnityEngine.Vector3(TruckoppPosRight, TruckPosY, (float)0), UnityEngine.Quaternion.identity)));
+            TruckInstances [i] = ((UnityEngine.Transform)(UnityEngine.Object.Instantiate(this.TruckModel, new UnityEngine.Vector3(TruckPosRight, TruckPosY, 0), UnityEngine.Quaternion.identity)));
+            TruckoppInstances[i]=((UnityEngine.Transform)(UnityEngine.Object.Instantiate(this.TruckoppModel, new UnityEngine.Vector3(TruckoppPosRight, TruckPosY, 0), UnityEngine.Quaternion.identity)));
             // Script references are cached once so spawning needs no GetComponent calls.
-            Car1InstanceScripts [i] = ((Car1AIScript)(((UnityEngine.Component)(Car1Instances[i])).GetComponent("Car1AIScript")));
-            Car1oppInstanceScripts [i] = ((Car1oppAIScript)(((UnityEngine.Component)(Car1oppInstances[i])).GetComponent("Car1oppAIScript")));
-            Car2InstanceScripts [i] = ((Car2AIScript)(((UnityEngine.Component)(Car2Instances[i])).GetComponent("Car2AIScript")));
-            Car2oppInstanceScripts [i] = ((Car2oppAIScript)(((UnityEngine.Component)(Car2oppInstances[i])).GetComponent("Car2oppAIScript")));
-            TruckInstanceScripts [i] = ((TruckAIScript)(((UnityEngine.Component)(TruckInstances[i])).GetComponent("TruckAIScript")));
-            TruckoppInstanceScripts [i] = ((TruckoppAIScript)(((UnityEngine.Component)(TruckoppInstances[i])).GetComponent("TruckoppAIScript")));
-            ((UnityEngine.Component)(Car1Instances[i])).gameObject.SetActive(false);
-            ((UnityEngine.Component)(Car1oppInstances[i])).gameObject.SetActive(false);
-            ((UnityEngine.Component)(Car2Instances[i])).gameObject.SetActive(false);
-            ((UnityEngine.Component)(Car2oppInstances[i])).gameObject.SetActive(false);
-            ((UnityEngine.Component)(TruckInstances[i])).gameObject.SetActive(false);
-            ((UnityEngine.Component)(TruckoppInstances[i])).gameObject.SetActive(false);
+            Car1InstanceScripts [i] = (Car1AIScript)Car1Instances[i].GetComponent("Car1AIScript");
+            Car1oppInstanceScripts [i] = (Car1oppAIScript)Car1oppInstances[i].GetComponent("Car1oppAIScript");
+            Car2InstanceScripts [i] = (Car2AIScript)Car2Instances[i].GetComponent("Car2AIScript");
+            Car2oppInstanceScripts [i] = (Car2oppAIScript)Car2oppInstances[i].GetComponent("Car2oppAIScript");
+            TruckInstanceScripts [i] = (TruckAIScript)TruckInstances[i].GetComponent("TruckAIScript");
+            TruckoppInstanceScripts [i] = (TruckoppAIScript)TruckoppInstances[i].GetComponent("TruckoppAIScript");
+            Car1Instances[i].gameObject.SetActive(false);
+            Car1oppInstances[i].gameObject.SetActive(false);
+            Car2Instances[i].gameObject.SetActive(false);
+            Car2oppInstances[i].gameObject.SetActive(false);
+            TruckInstances[i].gameObject.SetActive(false);
+            TruckoppInstances[i].gameObject.SetActive(false);
 		
         }
         // Coin pyramid and nitro are single scene objects that are moved ahead, not instantiated.
@@ -268,7 +268,7 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
         // Three seconds after a Collider2 hit the car's rotation is reset upright. destroytimer is
         // refilled so the next hit waits three seconds too.
         if(destroytimer<=0 && dest) {
-            ((UnityEngine.Component)(this)).transform.rotation=UnityEngine.Quaternion.identity;
+            this.transform.rotation=UnityEngine.Quaternion.identity;
             dest=false;
             destroytimer=3.0F;
         }
@@ -276,12 +276,12 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
         // after this so it sees this frame's value.
         EngineRPM=(FrontLeftWheel.rpm + FrontRightWheel.rpm) / 2 * GearRatio[CurrentGear];
         ShiftGears();
-        ((UnityEngine.Component)(this)).audio.pitch=(UnityEngine.Mathf.Abs(EngineRPM / MaxEngineRPM)) + 1F;
-        if (((UnityEngine.Component)(this)).audio.pitch > 2F)
-            ((UnityEngine.Component)(this)).audio.pitch=2F;
+        this.audio.pitch=(UnityEngine.Mathf.Abs(EngineRPM / MaxEngineRPM)) + 1F;
+        if (this.audio.pitch > 2F)
+            this.audio.pitch=2F;
         // Velocity magnitude truncated to an int. This is the value compared against GameControl's
         // speed and used by steering and spawning.
-        CurrentSpeed=(int)((UnityEngine.Component)(this)).rigidbody.velocity.magnitude;
+        CurrentSpeed=(int)this.rigidbody.velocity.magnitude;
         float UpShift=0.9F;
         this.FrontRightWheel.brakeTorque=0;
         this.FrontLeftWheel.brakeTorque=0;
@@ -318,7 +318,7 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
         }
         SteerCar();
         SetTracks();
-        disForCars=(int)(((UnityEngine.Component)(this)).transform.position.z - startPosition);
+        disForCars=(int)(this.transform.position.z - startPosition);
         float distanceLimit=0;
         float newGap=0;
         float multFac=0.2083333333F;
@@ -343,27 +343,27 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
         // The threshold is drawn again every frame, from 500 to 649 (the int upper bound is
         // exclusive).
         int placeCoinsInt=UnityEngine.Random.Range(500, 650);
-        if(((UnityEngine.Component)(this)).transform.position.z - startPosForCoins > placeCoinsInt) {
+        if(this.transform.position.z - startPosForCoins > placeCoinsInt) {
             startPosForCoins=((int)(this.transform.position.z));
-            StartCoroutine("placeCoins",((UnityEngine.Component)(this)).transform.position);
+            StartCoroutine("placeCoins",this.transform.position);
         }
 		
         // Same pattern for nitro, from 650 to 699.
         int placeNOSInt=UnityEngine.Random.Range(650, 700);
-        if(((UnityEngine.Component)(this)).transform.position.z - startPosForNOS > placeNOSInt) {
+        if(this.transform.position.z - startPosForNOS > placeNOSInt) {
             startPosForNOS=((int)(this.transform.position.z));
-            StartCoroutine("placeNOS",((UnityEngine.Component)(this)).transform.position);
+            StartCoroutine("placeNOS",this.transform.position);
         }
 		
         // Score rises by 1 per frame normally and 11 per frame while boosted. It stops on crash,
         // on game over and at speed 1 or less.
         if ((CurrentSpeed > 1) && (!GameControl.isBoosted) && (!GameControl.GetInstance().isCrashed) && (GameGUI.GameState != GameStates.OVER)) {
             GameControl.GetInstance().AddScore(1);
-            ((UnityEngine.Component)(NosBoostTm)).active=false;
+            NosBoostTm.active=false;
         }
         else if (CurrentSpeed > 1 && GameControl.isBoosted && !GameControl.GetInstance().isCrashed && GameGUI.GameState != GameStates.OVER) {
             GameControl.GetInstance().AddScore(1 + 10);
-            ((UnityEngine.Component)(NosBoostTm)).active=true;
+            NosBoostTm.active=true;
 				
         }
         if (GameControl.NosCollected) {
@@ -395,12 +395,12 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
     /// </summary>
     public virtual void  OnCollisionEnter(UnityEngine.Collision collision) {
         UnityEngine.ContactPoint[] contacts=collision.contacts;
-        for (int i=0, loopLimit=UnityScript.Lang.Extensions.get_length(((System.Array)(contacts))); (i<loopLimit); i++) {
+        for (int i=0, loopLimit=contacts.Length; (i<loopLimit); i++) {
             if (Guard==false) {
-                if (((UnityEngine.Object)(contacts[i].otherCollider)).name.Equals("SideCollider1") || 
-									((UnityEngine.Object)(contacts[i].otherCollider)).name.Equals("SideCollider2") || 
-									((UnityEngine.Object)(contacts[i].otherCollider)).name.Equals("Collider1") || 
-									((UnityEngine.Object)(contacts[i].otherCollider)).name.Equals("Collider2"))
+                if (contacts[i].otherCollider.name.Equals("SideCollider1") || 
+									contacts[i].otherCollider.name.Equals("SideCollider2") || 
+									contacts[i].otherCollider.name.Equals("Collider1") || 
+									contacts[i].otherCollider.name.Equals("Collider2"))
                     if (timer >= timer_delay) {
                         timer=0;
                         // A hit with lives left only removes a life. The crash happens only on a
@@ -415,13 +415,13 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
             }
             // This is checked per contact regardless of the shield, so a hit on the car's own
             // Collider2 always starts the rotation-reset timer.
-            if(((UnityEngine.Object)(contacts[i].thisCollider)).name.Equals("Collider2"))
+            if(contacts[i].thisCollider.name.Equals("Collider2"))
                 dest=true;
         }
     }
     public virtual void  crashBike() {
-        ((UnityEngine.Component)(this)).audio.clip=au_crashSound;
-        ((UnityEngine.Component)(this)).audio.PlayOneShot(au_crashSound);
+        this.audio.clip=au_crashSound;
+        this.audio.PlayOneShot(au_crashSound);
     }
 
     /// <summary>
@@ -429,7 +429,7 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
     /// from 1 to 6, and Range(1,5) picks a lane from 1 to 4.
     /// </summary>
     public virtual System.Collections.IEnumerator placeVehicles() {
-        long TrafficVehiclePos=((long)(_transform.position.z + GapBetweenCars));
+        long TrafficVehiclePos=(long)(_transform.position.z + GapBetweenCars);
         int RndCar=UnityEngine.Random.Range(1, 7);
         int RndTrack=default (int);
         if (RndCar == 1) {
@@ -441,19 +441,19 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
             // Lanes 1 and 2 share the centre x and differ only in the direction passed to the
             // vehicle script.
             if (lane == 1) {
-                ((UnityEngine.Component)this.Car1Instances[this.car1Count]).transform.position=new UnityEngine.Vector3(((float)(this.CarPosCenter)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                this.Car1Instances[this.car1Count].transform.position=new UnityEngine.Vector3(this.CarPosCenter, this.CarPosY, TrafficVehiclePos);
                 this.Car1InstanceScripts[this.car1Count].setPosition((CarDirection.Right), (CarPosition.Center));
             }
             else if (lane == 2) {
-                ((UnityEngine.Component)this.Car1Instances[this.car1Count]).transform.position=new UnityEngine.Vector3(((float)(this.CarPosCenter)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                this.Car1Instances[this.car1Count].transform.position=new UnityEngine.Vector3(this.CarPosCenter, this.CarPosY, TrafficVehiclePos);
                 this.Car1InstanceScripts[this.car1Count].setPosition((CarDirection.Left), (CarPosition.Center));
             }
             else if (lane == 3) {
-                ((UnityEngine.Component)this.Car1Instances[this.car1Count]).transform.position=new UnityEngine.Vector3(((float)(this.CarPosLeft)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                this.Car1Instances[this.car1Count].transform.position=new UnityEngine.Vector3(this.CarPosLeft, this.CarPosY, TrafficVehiclePos);
                 this.Car1InstanceScripts[this.car1Count].setPosition((CarDirection.Right), (CarPosition.Left));
             }
             else if (lane == 4) {
-                ((UnityEngine.Component)this.Car1Instances[this.car1Count]).transform.position=new UnityEngine.Vector3(((float)(this.CarPosRight)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                this.Car1Instances[this.car1Count].transform.position=new UnityEngine.Vector3(this.CarPosRight, this.CarPosY, TrafficVehiclePos);
                 this.Car1InstanceScripts[this.car1Count].setPosition((CarDirection.Left), (CarPosition.Right));
             }
             this.car1Count=this.car1Count + 1;
@@ -463,19 +463,19 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
             RndTrack=UnityEngine.Random.Range(1, 5);
             int lane = RndTrack;
             if (lane == 1) {
-                ((UnityEngine.Component)this.TruckInstances[this.truckCount]).transform.position=new UnityEngine.Vector3(((float)(this.TruckPosCenter)), ((float)(this.TruckPosY)), ((float)(TrafficVehiclePos)));
+                this.TruckInstances[this.truckCount].transform.position=new UnityEngine.Vector3(this.TruckPosCenter, this.TruckPosY, TrafficVehiclePos);
                 this.TruckInstanceScripts[this.truckCount].setPosition((CarDirection.Right), (CarPosition.Center));
             }
             else if (lane == 2) {
-                ((UnityEngine.Component)this.TruckInstances[this.truckCount]).transform.position=new UnityEngine.Vector3(((float)(this.TruckPosCenter)), ((float)(this.TruckPosY)), ((float)(TrafficVehiclePos)));
+                this.TruckInstances[this.truckCount].transform.position=new UnityEngine.Vector3(this.TruckPosCenter, this.TruckPosY, TrafficVehiclePos);
                 this.TruckInstanceScripts[this.truckCount].setPosition((CarDirection.Left), (CarPosition.Center));
             }
             else if (lane == 3) {
-                ((UnityEngine.Component)this.TruckInstances[this.truckCount]).transform.position=new UnityEngine.Vector3(((float)(this.TruckPosLeft)), ((float)(this.TruckPosY)), ((float)(TrafficVehiclePos)));
+                this.TruckInstances[this.truckCount].transform.position=new UnityEngine.Vector3(this.TruckPosLeft, this.TruckPosY, TrafficVehiclePos);
                 this.TruckInstanceScripts[this.truckCount].setPosition((CarDirection.Right), (CarPosition.Left));
             }
             else if (lane == 4) {
-                ((UnityEngine.Component)this.TruckInstances[this.truckCount]).transform.position=new UnityEngine.Vector3(((float)(this.TruckPosRight)), ((float)(this.TruckPosY)), ((float)(TrafficVehiclePos)));
+                this.TruckInstances[this.truckCount].transform.position=new UnityEngine.Vector3(this.TruckPosRight, this.TruckPosY, TrafficVehiclePos);
                 this.TruckInstanceScripts[this.truckCount].setPosition((CarDirection.Left), (CarPosition.Right));
             }
             this.truckCount=(this.truckCount + 1);
@@ -485,19 +485,19 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
             RndTrack=UnityEngine.Random.Range(1, 5);
             int lane = RndTrack;
             if (lane == 1) {
-                ((UnityEngine.Component)this.Car2Instances[this.car2Count]).transform.position=new UnityEngine.Vector3(((float)(this.CarPosCenter)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                this.Car2Instances[this.car2Count].transform.position=new UnityEngine.Vector3(this.CarPosCenter, this.CarPosY, TrafficVehiclePos);
                 this.Car2InstanceScripts[this.car2Count].setPosition((CarDirection.Right), (CarPosition.Center));
             }
             else if (lane == 2) {
-                ((UnityEngine.Component)this.Car2Instances[this.car2Count]).transform.position=new UnityEngine.Vector3(((float)(this.CarPosCenter)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                this.Car2Instances[this.car2Count].transform.position=new UnityEngine.Vector3(this.CarPosCenter, this.CarPosY, TrafficVehiclePos);
                 this.Car2InstanceScripts[this.car2Count].setPosition((CarDirection.Left), (CarPosition.Center));
             }
             else if (lane == 3) {
-                ((UnityEngine.Component)this.Car2Instances[this.car2Count]).transform.position=new UnityEngine.Vector3(((float)(this.CarPosLeft)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                this.Car2Instances[this.car2Count].transform.position=new UnityEngine.Vector3(this.CarPosLeft, this.CarPosY, TrafficVehiclePos);
                 this.Car2InstanceScripts[this.car2Count].setPosition((CarDirection.Right), (CarPosition.Left));
             }
             else if (lane == 4) {
-                ((UnityEngine.Component)this.Car2Instances[this.car2Count]).transform.position=new UnityEngine.Vector3(((float)(this.CarPosRight)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                this.Car2Instances[this.car2Count].transform.position=new UnityEngine.Vector3(this.CarPosRight, this.CarPosY, TrafficVehiclePos);
                 this.Car2InstanceScripts[this.car2Count].setPosition((CarDirection.Left), (CarPosition.Right));
             }
             this.car2Count=this.car2Count + 1;
@@ -509,19 +509,19 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
             RndTrack=UnityEngine.Random.Range(1, 5);
             int lane = RndTrack;
             if (lane == 1) {
-                ((UnityEngine.Component)this.Car1oppInstances[this.car1Count]).transform.position=new UnityEngine.Vector3(((float)(PlayerCar_Script.CaroppPosCenter)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                this.Car1oppInstances[this.car1Count].transform.position=new UnityEngine.Vector3(PlayerCar_Script.CaroppPosCenter, this.CarPosY, TrafficVehiclePos);
                 this.Car1oppInstanceScripts[this.car1Count].setPosition((CarDirection.Right), (CarPosition.Center));
             }
             else if (lane == 2) {
-                ((UnityEngine.Component)this.Car1oppInstances[this.car1Count]).transform.position=new UnityEngine.Vector3(((float)(PlayerCar_Script.CaroppPosCenter)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                this.Car1oppInstances[this.car1Count].transform.position=new UnityEngine.Vector3(PlayerCar_Script.CaroppPosCenter, this.CarPosY, TrafficVehiclePos);
                 this.Car1oppInstanceScripts[this.car1Count].setPosition((CarDirection.Left), (CarPosition.Center));
             }
             else if (lane == 3) {
-                ((UnityEngine.Component)this.Car1oppInstances[this.car1Count]).transform.position=new UnityEngine.Vector3(((float)(PlayerCar_Script.CaroppPosLeft)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                this.Car1oppInstances[this.car1Count].transform.position=new UnityEngine.Vector3(PlayerCar_Script.CaroppPosLeft, this.CarPosY, TrafficVehiclePos);
                 this.Car1oppInstanceScripts[this.car1Count].setPosition((CarDirection.Right), (CarPosition.Left));
             }
             else if (lane == 4) {
-                ((UnityEngine.Component)this.Car1oppInstances[this.car1Count]).transform.position=new UnityEngine.Vector3(((float)(PlayerCar_Script.CaroppPosRight)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                this.Car1oppInstances[this.car1Count].transform.position=new UnityEngine.Vector3(PlayerCar_Script.CaroppPosRight, this.CarPosY, TrafficVehiclePos);
                 this.Car1oppInstanceScripts[this.car1Count].setPosition((CarDirection.Left), (CarPosition.Right));
             }
             this.car1Count=this.car1Count + 1;
@@ -531,19 +531,19 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
             RndTrack=UnityEngine.Random.Range(1, 5);
             int lane = RndTrack;
             if (lane == 1) {
-                ((UnityEngine.Component)this.Car2oppInstances[this.car2Count]).transform.position=new UnityEngine.Vector3(((float)(PlayerCar_Script.CaroppPosCenter)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                this.Car2oppInstances[this.car2Count].transform.position=new UnityEngine.Vector3(PlayerCar_Script.CaroppPosCenter, this.CarPosY, TrafficVehiclePos);
                 this.Car2oppInstanceScripts[this.car2Count].setPosition((CarDirection.Right), (CarPosition.Center));
             }
             else if (lane == 2) {
-                ((UnityEngine.Component)this.Car2oppInstances[this.car2Count]).transform.position=new UnityEngine.Vector3(((float)(PlayerCar_Script.CaroppPosCenter)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                this.Car2oppInstances[this.car2Count].transform.position=new UnityEngine.Vector3(PlayerCar_Script.CaroppPosCenter, this.CarPosY, TrafficVehiclePos);
                 this.Car2oppInstanceScripts[this.car2Count].setPosition((CarDirection.Left), (CarPosition.Center));
             }
             else if (lane == 3) {
-                ((UnityEngine.Component)this.Car2oppInstances[this.car2Count]).transform.position=new UnityEngine.Vector3(((float)(PlayerCar_Script.CaroppPosLeft)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                this.Car2oppInstances[this.car2Count].transform.position=new UnityEngine.Vector3(PlayerCar_Script.CaroppPosLeft, this.CarPosY, TrafficVehiclePos);
                 this.Car2oppInstanceScripts[this.car2Count].setPosition((CarDirection.Right), (CarPosition.Left));
             }
             else if (lane == 4) {
-                ((UnityEngine.Component)this.Car2oppInstances[this.car2Count]).transform.position=new UnityEngine.Vector3(((float)(PlayerCar_Script.CaroppPosRight)), ((float)(this.CarPosY)), ((float)(TrafficVehiclePos)));
+                this.Car2oppInstances[this.car2Count].transform.position=new UnityEngine.Vector3(PlayerCar_Script.CaroppPosRight, this.CarPosY, TrafficVehiclePos);
                 this.Car2oppInstanceScripts[this.car2Count].setPosition((CarDirection.Left), (CarPosition.Right));
             }
             this.car2Count=this.car2Count + 1;
@@ -553,19 +553,19 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
             RndTrack=UnityEngine.Random.Range(1, 5);
             int lane = RndTrack;
             if (lane == 1) {
-                ((UnityEngine.Component)this.TruckoppInstances[this.truckCount]).transform.position=new UnityEngine.Vector3((PlayerCar_Script.TruckoppPosCenter), ((float)(this.TruckPosY)), ((float)(TrafficVehiclePos)));
+                this.TruckoppInstances[this.truckCount].transform.position=new UnityEngine.Vector3((PlayerCar_Script.TruckoppPosCenter), this.TruckPosY, TrafficVehiclePos);
                 this.TruckoppInstanceScripts[this.truckCount].setPosition((CarDirection.Right), (CarPosition.Center));
             }
             else if (lane == 2) {
-                ((UnityEngine.Component)this.TruckoppInstances[this.truckCount]).transform.position=new UnityEngine.Vector3((PlayerCar_Script.TruckoppPosCenter), ((float)(this.TruckPosY)), ((float)(TrafficVehiclePos)));
+                this.TruckoppInstances[this.truckCount].transform.position=new UnityEngine.Vector3((PlayerCar_Script.TruckoppPosCenter), this.TruckPosY, TrafficVehiclePos);
                 this.TruckoppInstanceScripts[this.truckCount].setPosition((CarDirection.Left), (CarPosition.Center));
             }
             else if (lane == 3) {
-                ((UnityEngine.Component)this.TruckoppInstances[this.truckCount]).transform.position=new UnityEngine.Vector3((PlayerCar_Script.TruckoppPosLeft), ((float)(this.TruckPosY)), ((float)(TrafficVehiclePos)));
+                this.TruckoppInstances[this.truckCount].transform.position=new UnityEngine.Vector3((PlayerCar_Script.TruckoppPosLeft), this.TruckPosY, TrafficVehiclePos);
                 this.TruckoppInstanceScripts[this.truckCount].setPosition((CarDirection.Right), (CarPosition.Left));
             }
             else if (lane == 4) {
-                ((UnityEngine.Component)this.TruckoppInstances[this.truckCount]).transform.position=new UnityEngine.Vector3((PlayerCar_Script.TruckoppPosRight), ((float)(this.TruckPosY)), ((float)(TrafficVehiclePos)));
+                this.TruckoppInstances[this.truckCount].transform.position=new UnityEngine.Vector3((PlayerCar_Script.TruckoppPosRight), this.TruckPosY, TrafficVehiclePos);
                 this.TruckoppInstanceScripts[this.truckCount].setPosition((CarDirection.Left), (CarPosition.Right));
             }
             this.truckCount=this.truckCount + 1;
@@ -578,7 +578,7 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
     /// section that is behind is moved 2556 ahead of the passed one.
     /// </summary>
     public virtual void  SetTracks() {
-        long CarPos=UnityScript.Lang.UnityBuiltins.parseInt(((UnityEngine.Component)(this)).transform.position.z);
+        long CarPos=UnityScript.Lang.UnityBuiltins.parseInt(this.transform.position.z);
         long Track1Pos=UnityScript.Lang.UnityBuiltins.parseInt(HighwayTrack1.transform.position.z);
         long Track2Pos=UnityScript.Lang.UnityBuiltins.parseInt(HighwayTrack2.transform.position.z);
         long Track3Pos=UnityScript.Lang.UnityBuiltins.parseInt(HighwayTrack3.transform.position.z);
@@ -689,7 +689,7 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
             
             // Up-shift: chooses the lowest gear whose left front wheel RPM stays under
             // MaxEngineRPM.
-            for (int i=0; (i < UnityScript.Lang.Extensions.get_length(((System.Array)(GearRatio)))); i++) {
+            for (int i=0; (i < GearRatio.Length); i++) {
                 
                 if (((this.FrontLeftWheel.rpm * GearRatio[i])) < MaxEngineRPM) {
                     AppropriateGear=i;
@@ -703,7 +703,7 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
             
             // Down-shift: searches from the highest gear down and chooses the first whose RPM
             // stays above MinEngineRPM.
-            for (int j=UnityScript.Lang.Extensions.get_length(((System.Array)(GearRatio)))-1; (j >= 0); j--) {
+            for (int j=GearRatio.Length-1; (j >= 0); j--) {
                
                 if (((this.FrontLeftWheel.rpm * GearRatio[j])) > MinEngineRPM) {
                     AppropriateGear=j;

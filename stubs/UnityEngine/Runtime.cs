@@ -245,12 +245,4 @@ namespace UnityScript.Lang
 			return (int)value;
 		}
 	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array array)
-		{
-			return array.Length;
-		}
-	}
 }
