@@ -145,9 +145,6 @@ public class GameGUI : MonoBehaviour
 		
 		PauseDlgRect = new LTRect(w,0,0.98f * h, h);
 		
-		int aa = (int)DialogsBgRect.rect.width;
-		int b = (int)DialogsBgRect.rect.height;
-		
 		GOBigFrameRect = new LTRect(0.1f * h, 0.54f * h, 0.99f * h, h);
 		GOSmallFrameRect = new LTRect(w,0.2f * h, 0.67f * h, 0.6f * h);
 		
@@ -242,16 +239,10 @@ public virtual IEnumerator BikeCrashed()
 	
 	public virtual void OnGUI ()
 	{
-		float value,option;
-		value = 1.0f;
-		
 		// Forces full alpha on GUI.color before any dialog is drawn.
 		Color tempColor = GUI.color;
-		option = value;
-		tempColor.a = option;
-		Color ColorTemp;
-		ColorTemp = tempColor;
-		GUI.color = ColorTemp;
+		tempColor.a = 1.0f;
+		GUI.color = tempColor;
 		
 		switch(GameState)
 		{

@@ -372,8 +372,6 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
                 NosCollectionTime=UnityEngine.Time.time;
                 NosTimeNoted=true;
             }
-            float temp=UnityEngine.Time.time - NosCollectionTime;
-            temp=UnityEngine.Mathf.Round(temp * 10) / 10;
             // The shield and boost last 5 seconds from pickup. After that every nitro flag is
             // cleared so the next pickup restarts the timer.
             if (UnityEngine.Time.time - NosCollectionTime < 5.0F) {
@@ -395,7 +393,7 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
     /// </summary>
     public virtual void  OnCollisionEnter(UnityEngine.Collision collision) {
         UnityEngine.ContactPoint[] contacts=collision.contacts;
-        for (int i=0, loopLimit=contacts.Length; (i<loopLimit); i++) {
+        for (int i=0; i<contacts.Length; i++) {
             if (Guard==false) {
                 if (contacts[i].otherCollider.name.Equals("SideCollider1") || 
 									contacts[i].otherCollider.name.Equals("SideCollider2") || 
@@ -431,13 +429,11 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
     public virtual System.Collections.IEnumerator placeVehicles() {
         long TrafficVehiclePos=(long)(_transform.position.z + GapBetweenCars);
         int RndCar=UnityEngine.Random.Range(1, 7);
-        int RndTrack=default (int);
         if (RndCar == 1) {
             // The index wraps before use, so it stays within 0..9 and the oldest vehicle is
             // reused.
             if (this.car1Count == this.numOfObjects) this.car1Count=0;
-            RndTrack=UnityEngine.Random.Range(1, 5);
-            int lane = RndTrack;
+            int lane=UnityEngine.Random.Range(1, 5);
             // Lanes 1 and 2 share the centre x and differ only in the direction passed to the
             // vehicle script.
             if (lane == 1) {
@@ -460,8 +456,7 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
         }
         else if (RndCar == 2) {
             if (this.truckCount == this.numOfObjects) this.truckCount=0;
-            RndTrack=UnityEngine.Random.Range(1, 5);
-            int lane = RndTrack;
+            int lane=UnityEngine.Random.Range(1, 5);
             if (lane == 1) {
                 this.TruckInstances[this.truckCount].transform.position=new UnityEngine.Vector3(this.TruckPosCenter, this.TruckPosY, TrafficVehiclePos);
                 this.TruckInstanceScripts[this.truckCount].setPosition((CarDirection.Right), (CarPosition.Center));
@@ -482,8 +477,7 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
         }
         else if (RndCar == 3) {
             if (this.car2Count == this.numOfObjects) this.car2Count=0;
-            RndTrack=UnityEngine.Random.Range(1, 5);
-            int lane = RndTrack;
+            int lane=UnityEngine.Random.Range(1, 5);
             if (lane == 1) {
                 this.Car2Instances[this.car2Count].transform.position=new UnityEngine.Vector3(this.CarPosCenter, this.CarPosY, TrafficVehiclePos);
                 this.Car2InstanceScripts[this.car2Count].setPosition((CarDirection.Right), (CarPosition.Center));
@@ -506,8 +500,7 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
             // The opposite-direction pools share counters with their same-type pools: car1Count
             // here, car2Count and truckCount below.
             if (this.car1Count == this.numOfObjects) this.car1Count=0;
-            RndTrack=UnityEngine.Random.Range(1, 5);
-            int lane = RndTrack;
+            int lane=UnityEngine.Random.Range(1, 5);
             if (lane == 1) {
                 this.Car1oppInstances[this.car1Count].transform.position=new UnityEngine.Vector3(PlayerCar_Script.CaroppPosCenter, this.CarPosY, TrafficVehiclePos);
                 this.Car1oppInstanceScripts[this.car1Count].setPosition((CarDirection.Right), (CarPosition.Center));
@@ -528,8 +521,7 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
         }
         else if (RndCar == 5) {
             if (this.car2Count == this.numOfObjects) this.car2Count=0;
-            RndTrack=UnityEngine.Random.Range(1, 5);
-            int lane = RndTrack;
+            int lane=UnityEngine.Random.Range(1, 5);
             if (lane == 1) {
                 this.Car2oppInstances[this.car2Count].transform.position=new UnityEngine.Vector3(PlayerCar_Script.CaroppPosCenter, this.CarPosY, TrafficVehiclePos);
                 this.Car2oppInstanceScripts[this.car2Count].setPosition((CarDirection.Right), (CarPosition.Center));
@@ -550,8 +542,7 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
         }
         else if (RndCar == 6) {
             if (this.truckCount == this.numOfObjects) this.truckCount=0;
-            RndTrack=UnityEngine.Random.Range(1, 5);
-            int lane = RndTrack;
+            int lane=UnityEngine.Random.Range(1, 5);
             if (lane == 1) {
                 this.TruckoppInstances[this.truckCount].transform.position=new UnityEngine.Vector3((PlayerCar_Script.TruckoppPosCenter), this.TruckPosY, TrafficVehiclePos);
                 this.TruckoppInstanceScripts[this.truckCount].setPosition((CarDirection.Right), (CarPosition.Center));
@@ -622,8 +613,7 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
     /// </summary>
     public virtual void  placeCoins(UnityEngine.Vector3 Position) {
         int NextCoinsPos=UnityEngine.Random.Range(300, 400);
-        int CoinsTrack=UnityEngine.Random.Range(1, 4);
-        int lane = CoinsTrack;
+        int lane=UnityEngine.Random.Range(1, 4);
         if (lane == 1)
             CoinsPyramid.position=new UnityEngine.Vector3(-42.758930F, coinsYPos, Position.z + NextCoinsPos);
         else if (lane == 2)
@@ -638,8 +628,7 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
     public virtual void  placeNOS(UnityEngine.Vector3 Position) {
         // Nitro is placed 400 to 449 ahead, on the same three lane x values as the coins.
         int NextCoinsPos=UnityEngine.Random.Range(400, 450);
-        int CoinsTrack=UnityEngine.Random.Range(1, 4);
-        int lane = CoinsTrack;
+        int lane=UnityEngine.Random.Range(1, 4);
         if (lane == 1)
             NitoBoostTm.position=new UnityEngine.Vector3(-42.758930F, coinsYPos, Position.z + NextCoinsPos);
         else if (lane == 2)
