@@ -491,17 +491,17 @@ public virtual IEnumerator BikeCrashed()
 				string Error = NodesLst[0].InnerText;
 				// Only the duplicate-username error reopens the name prompt; other error texts are
 				// logged.
-				if (Error.Equals(string.Empty + "A player with that username already exists"))
+				if (Error.Equals("A player with that username already exists"))
 				{
 					ShowDialog = true;
 					lblString = PName + " already exists enter another name."; 			
 				}
 				else
-					Debug.Log(string.Empty + "WWW Error: " + Error);
+					Debug.Log("WWW Error: " + Error);
 			}
 			else
 			{
-				Debug.Log(string.Empty + "Request Completed!: " + www.text);
+				Debug.Log("Request Completed!: " + www.text);
 				PlayerPrefs.SetString(GameControl.PLAYER_NAME_KEY, PName);
 				PlayerPrefs.SetInt(GameControl.PLAYER_EXISTS_KEY,1);
 				PlayerPrefs.Save();
@@ -510,7 +510,7 @@ public virtual IEnumerator BikeCrashed()
 		}
 		
 		else
-			Debug.Log(string.Empty + "WWW Error: " + www.error);
+			Debug.Log("WWW Error: " + www.error);
 	}
 
 	public virtual IEnumerator SendScore (string PName)
@@ -528,10 +528,10 @@ public virtual IEnumerator BikeCrashed()
 		WWW www = new WWW (postURL, form);
 		yield return www;
 		if (www.error == null)
-			Debug.Log(string.Empty + "request completed!: " + www.text);
+			Debug.Log("request completed!: " + www.text);
 		
 		else
-			Debug.Log(string.Empty + "WWW Error: " + www.error);
+			Debug.Log("WWW Error: " + www.error);
 		
 	}
 
@@ -547,10 +547,10 @@ public virtual IEnumerator BikeCrashed()
 		WWW www = new WWW (postURL, form);
 		yield return www;
 		if (www.error == null)
-			Debug.Log(string.Empty + "request completed!: " + www.text);
+			Debug.Log("request completed!: " + www.text);
 		
 		else
-			Debug.Log(string.Empty + "WWW Error: " + www.error);
+			Debug.Log("WWW Error: " + www.error);
 	}
 
 	public virtual IEnumerator GetBestScore ()
@@ -567,7 +567,7 @@ public virtual IEnumerator BikeCrashed()
 		yield return www;
 		if (www.error == null)
 		{				
-			Debug.Log(string.Empty + "request completed!: " + www.text);
+			Debug.Log("request completed!: " + www.text);
 			XmlDocument xml = new XmlDocument();
 			xml.XmlResolver = null;
 			xml.LoadXml (www.text);
@@ -581,7 +581,7 @@ public virtual IEnumerator BikeCrashed()
 		}
 		
 		else
-			Debug.Log(string.Empty + "WWW Error: " + www.error);
+			Debug.Log("WWW Error: " + www.error);
 	}
 
 	public virtual bool CheckInternet ()

@@ -59,30 +59,30 @@ public class MainMenuScript : MonoBehaviour {
 		SoundOn=Resources.Load("btnSound") as Texture;
 		SoundOff=Resources.Load("btnSoundPressed") as Texture;
 		
-		AboutMoreAppsStyle.normal.background= (Texture2D)(Resources.Load("moreApps") as Texture);
-		AboutMoreAppsStyle.hover.background= (Texture2D)(Resources.Load("moreAppsPressed") as Texture);
-		AboutMoreAppsStyle.active.background= (Texture2D)(Resources.Load("moreAppsPressed") as Texture);
+		AboutMoreAppsStyle.normal.background= Resources.Load("moreApps") as Texture2D;
+		AboutMoreAppsStyle.hover.background= Resources.Load("moreAppsPressed") as Texture2D;
+		AboutMoreAppsStyle.active.background= Resources.Load("moreAppsPressed") as Texture2D;
 		
-		BackButtonStyle.normal.background= (Texture2D)(Resources.Load("BackOff") as Texture);
-		BackButtonStyle.hover.background= (Texture2D)(Resources.Load("BackOn") as Texture);
-		BackButtonStyle.active.background= (Texture2D)(Resources.Load("BackOn") as Texture);
+		BackButtonStyle.normal.background= Resources.Load("BackOff") as Texture2D;
+		BackButtonStyle.hover.background= Resources.Load("BackOn") as Texture2D;
+		BackButtonStyle.active.background= Resources.Load("BackOn") as Texture2D;
 		
-		PlayBtnStyle.normal.background= (Texture2D)(Resources.Load("btnPlay") as Texture);	
-		PlayBtnStyle.hover.background= (Texture2D)(Resources.Load("btnPlayPressed") as Texture);
-		PlayBtnStyle.active.background= (Texture2D)(Resources.Load("btnPlayPressed") as Texture);	
+		PlayBtnStyle.normal.background= Resources.Load("btnPlay") as Texture2D;	
+		PlayBtnStyle.hover.background= Resources.Load("btnPlayPressed") as Texture2D;
+		PlayBtnStyle.active.background= Resources.Load("btnPlayPressed") as Texture2D;	
 		
-		ShareBtnStyle.normal.background= (Texture2D)(Resources.Load("btnShare") as Texture);	
-		ShareBtnStyle.hover.background= (Texture2D)(Resources.Load("btnSharePressed") as Texture);
-		ShareBtnStyle.active.background= (Texture2D)(Resources.Load("btnSharePressed") as Texture);
+		ShareBtnStyle.normal.background= Resources.Load("btnShare") as Texture2D;	
+		ShareBtnStyle.hover.background= Resources.Load("btnSharePressed") as Texture2D;
+		ShareBtnStyle.active.background= Resources.Load("btnSharePressed") as Texture2D;
 		
-		MoreAppsStyle.normal.background= (Texture2D)(Resources.Load("btnMoreApps") as Texture);	
-		MoreAppsStyle.hover.background= (Texture2D)(Resources.Load("btnMoreAppsPressed") as Texture);
-		MoreAppsStyle.active.background= (Texture2D)(Resources.Load("btnMoreAppsPressed") as Texture);
+		MoreAppsStyle.normal.background= Resources.Load("btnMoreApps") as Texture2D;	
+		MoreAppsStyle.hover.background= Resources.Load("btnMoreAppsPressed") as Texture2D;
+		MoreAppsStyle.active.background= Resources.Load("btnMoreAppsPressed") as Texture2D;
 		
-		SoundBtnStyle.normal.background= (Texture2D)(Resources.Load("btnSound") as Texture);
+		SoundBtnStyle.normal.background= Resources.Load("btnSound") as Texture2D;
 		
-		ExitBtnStyle.normal.background= (Texture2D)(Resources.Load("btnExit") as Texture);
-		ExitBtnStyle.active.background= (Texture2D)(Resources.Load("btnExit") as Texture);
+		ExitBtnStyle.normal.background= Resources.Load("btnExit") as Texture2D;
+		ExitBtnStyle.active.background= Resources.Load("btnExit") as Texture2D;
 
 		logo = Resources.Load("logoTitle") as Texture2D;
 		
