@@ -278,13 +278,13 @@ public virtual IEnumerator BikeCrashed()
 	{
 		Time.timeScale = 0;
 		
-		int b = 0;
+		int storedBest = 0;
 		int score = GameControl.score;
 		
 		if (PlayerPrefs.HasKey(GameControl.BEST_SCORE_KEY))
-			b = PlayerPrefs.GetInt(GameControl.BEST_SCORE_KEY);
+			storedBest = PlayerPrefs.GetInt(GameControl.BEST_SCORE_KEY);
 		
-		if (b < score)
+		if (storedBest < score)
 		{
 			PlayerPrefs.SetInt(GameControl.BEST_SCORE_KEY, score);
 			PlayerPrefs.Save();
@@ -293,9 +293,9 @@ public virtual IEnumerator BikeCrashed()
 		
 		string coins = string.Empty + GameControl.coins;
 		string scores = string.Empty + score;
-		// Shows the higher of the stored best and this run's score, because the value b was read
+		// Shows the higher of the stored best and this run's score, because storedBest was read
 		// before the save above.
-		string YourBest = string.Empty + (b <= score? score : b);
+		string YourBest = string.Empty + (storedBest <= score? score : storedBest);
 		// Returns 0 until GetBestScore has stored the online best.
 		string BestScore = string.Empty + PlayerPrefs.GetInt(GameControl.GAME_BESTSCORE_KEY);
 		

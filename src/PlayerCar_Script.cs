@@ -78,7 +78,7 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
     public UnityEngine.Transform CoinsPyramid;
     private float coinsYPos=0.272608800F;
     private float bridgePos;
-    private UnityEngine.Transform NitoBoostTm;
+    private UnityEngine.Transform NitroBoostTm;
     private UnityEngine.Transform NosBoostTm;
     private float NosCollectionTime;
     private bool NosTimeNoted;
@@ -226,7 +226,7 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
         }
         // Coin pyramid and nitro are single scene objects that are moved ahead, not instantiated.
         CoinsPyramid=UnityEngine.GameObject.Find ("CoinPyramid").transform;
-        NitoBoostTm=UnityEngine.GameObject.Find("Nitro").transform;
+        NitroBoostTm=UnityEngine.GameObject.Find("Nitro").transform;
     }
     public virtual UnityEngine.Vector3 LowPassFilterAccelerometer() {
         // With a factor of about 0.00333, each call moves the stored value only 1/300 of the way
@@ -627,14 +627,14 @@ public class PlayerCar_Script:UnityEngine.MonoBehaviour {
     }
     public virtual void  placeNOS(UnityEngine.Vector3 Position) {
         // Nitro is placed 400 to 449 ahead, on the same three lane x values as the coins.
-        int NextCoinsPos=UnityEngine.Random.Range(400, 450);
+        int NextNOSPos=UnityEngine.Random.Range(400, 450);
         int lane=UnityEngine.Random.Range(1, 4);
         if (lane == 1)
-            NitoBoostTm.position=new UnityEngine.Vector3(-42.758930F, coinsYPos, Position.z + NextCoinsPos);
+            NitroBoostTm.position=new UnityEngine.Vector3(-42.758930F, coinsYPos, Position.z + NextNOSPos);
         else if (lane == 2)
-            NitoBoostTm.position=new UnityEngine.Vector3(-57.459590F, coinsYPos, Position.z + NextCoinsPos);
+            NitroBoostTm.position=new UnityEngine.Vector3(-57.459590F, coinsYPos, Position.z + NextNOSPos);
         else if (lane == 3)
-            NitoBoostTm.position=new UnityEngine.Vector3(-72.721350F, coinsYPos, Position.z + NextCoinsPos);
+            NitroBoostTm.position=new UnityEngine.Vector3(-72.721350F, coinsYPos, Position.z + NextNOSPos);
         NitroBoost.Reset();
     }
     public virtual void  SteerCar() {
